@@ -553,8 +553,8 @@ namespace AutoNumLock
         }
 
         /// <summary>
-        /// Settings are saved only here. m_bClose is set before Close so AutoNumLock_FormClosing
-        /// treats this as a real quit.
+        /// m_bClose is set before Close so AutoNumLock_FormClosing treats this as a real quit. Other
+        /// closes are cancelled when the user asks and save the settings when the system asks.
         /// </summary>
         private void QuitAutoNumLock(bool bConfirm)
         {
@@ -809,6 +809,15 @@ namespace AutoNumLock
             {
                 e.Cancel = false;
                 m_bClose = false;
+            }
+            else if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
+            else
+            {
+                this.SetRegSetupInfo();
+                this.SetRegKeyboardInfo();
             }
         }
 

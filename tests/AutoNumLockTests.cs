@@ -187,6 +187,15 @@ namespace AutoNumLock.Tests
                 Assert.False(app.Get<CheckBox>("checkBoxResidentOnStartup").Checked);
                 Assert.Equal(5, app.Get<ComboBox>("comboBoxNumLockOnCondition").SelectedIndex);
                 Assert.Equal(new object[] { "Main", STATUS.WITHOUT_10KEY }, new object[] { app.Row(0).Comment, app.Row(0).Status10Key });
+
+                // A close the user asks for is cancelled; one the system asks for saves first.
+                app.Get<ComboBox>("comboBoxNumLockOnCondition").SelectedIndex = 3;
+                app.Form.Close();
+                Assert.False(app.Form.IsDisposed);
+                FormClosingEventArgs shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+                app.Call("AutoNumLock_FormClosing", app.Form, shutdown);
+                Assert.False(shutdown.Cancel);
+                Assert.Equal(3, Registry.CurrentUser.OpenSubKey(App.RegMainKey + @"\SetupInfo").GetValue("NumLockCondition"));
             }
         }
 
