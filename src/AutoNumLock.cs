@@ -526,9 +526,9 @@ namespace AutoNumLock
         private void editKeyboardInfo()
         {
             KeyboardInfo kb_info = ((KeyboardInfo)(listViewKeyBoard.SelectedItems[0].Tag));
-            KeyboardInfoEdit KBCkFm = new KeyboardInfoEdit();
-            KBCkFm.m_Kedit = kb_info;
-            if (DialogResult.OK == KBCkFm.ShowDialog())
+            KeyboardInfoEdit editForm = new KeyboardInfoEdit();
+            editForm.m_Kedit = kb_info;
+            if (DialogResult.OK == editForm.ShowDialog())
             {
                 /* find RegKeyboardInfo */
                 int count = 0;
@@ -670,14 +670,14 @@ namespace AutoNumLock
                                     break;
                                 }
                             }
-                            ListViewItem xx = new ListViewItem();
-                            xx.Tag = kb_info;
+                            ListViewItem item = new ListViewItem();
+                            item.Tag = kb_info;
                             // Three cells per row are needed for DrawSubItem to be called for
                             // columns 1 and 2. Their text stays empty.
-                            xx.SubItems[0].Text = "";
-                            xx.SubItems.Add("");
-                            xx.SubItems.Add("");
-                            listViewKeyBoard.Items.Add(xx);
+                            item.SubItems[0].Text = "";
+                            item.SubItems.Add("");
+                            item.SubItems.Add("");
+                            listViewKeyBoard.Items.Add(item);
                         }
                         SetNumLockState();
                     }
@@ -709,23 +709,23 @@ namespace AutoNumLock
         /// </summary>
         private void SetNumLockState()
         {
-            int KeyboardICount = 0;
-            int KeyboardIICount = 0;
+            int With10KeyCount = 0;
+            int Without10KeyCount = 0;
             for (int i = 0; i < (listViewKeyBoard.Items.Count); i++)
             {
-                KeyboardInfo BasicDriverInfo = ((KeyboardInfo)(listViewKeyBoard.Items[i].Tag));
-                switch (BasicDriverInfo.Status10Key)
+                KeyboardInfo kb_info = ((KeyboardInfo)(listViewKeyBoard.Items[i].Tag));
+                switch (kb_info.Status10Key)
                 {
                     case KeyboardInfo.STATUS_10KEY.WITH_10KEY:
-                        KeyboardICount++;
+                        With10KeyCount++;
                         break;
                     case KeyboardInfo.STATUS_10KEY.WITHOUT_10KEY:
-                        KeyboardIICount++;
+                        Without10KeyCount++;
                         break;
                 }
             }
 
-            if ((KeyboardICount == 0) && (KeyboardIICount == 0))
+            if ((With10KeyCount == 0) && (Without10KeyCount == 0))
             {
                 /* no Keyboard */
             }
@@ -738,7 +738,7 @@ namespace AutoNumLock
                         break;
 
                     case NUMLOCK_CONDITION.ANY_10KEY_LESS:    /* 一つでも10キーのないキーボードが接続されている場合はOff */
-                        if (KeyboardIICount > 0)
+                        if (Without10KeyCount > 0)
                         {
                             ChangeNumLockState(false);
                         }
@@ -749,7 +749,7 @@ namespace AutoNumLock
                         break;
 
                     case NUMLOCK_CONDITION.ALL_10KEY_LESS:    /* すべてのキーボードに10キーがない場合はOff */
-                        if (KeyboardICount == 0)
+                        if (With10KeyCount == 0)
                         {
                             ChangeNumLockState(false);
                         }
@@ -760,7 +760,7 @@ namespace AutoNumLock
                         break;
 
                     case NUMLOCK_CONDITION.ANY_10KEY:         /* 一つでも10キーのあるキーボードが接続されている場合はOn */
-                        if (KeyboardICount > 0)
+                        if (With10KeyCount > 0)
                         {
                             ChangeNumLockState(true);
                         }
@@ -771,7 +771,7 @@ namespace AutoNumLock
                         break;
 
                     case NUMLOCK_CONDITION.ALL_10KEY:         /* すべてのキーボードに10キーがある場合はOn */
-                        if (KeyboardIICount == 0)
+                        if (Without10KeyCount == 0)
                         {
                             ChangeNumLockState(true);
                         }
