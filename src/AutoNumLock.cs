@@ -220,7 +220,7 @@ namespace AutoNumLock
                                 int value = (int)(rkeyboard.GetValue(REG_KEY_STATUS_10KEY, 3));
                                 if (3 != value)
                                 {
-                                    kbInfo.SetKeyboardStatus10Key((KeyboardInfo.STATUS_10KEY)((uint)value));
+                                    kbInfo.SetKeyboardStatus10Key((KeyboardInfo.STATUS_10KEY)value);
                                 }
 
                                 strComment = (string)(rkeyboard.GetValue(REG_KEY_COMMENT));
@@ -247,7 +247,7 @@ namespace AutoNumLock
         {
 
             RegistryKey rk = Registry.CurrentUser.CreateSubKey(REG_MAIN_KEY + REG_KEYBOARD_INFO);
-            rk.SetValue(REG_KEYBOARD_INFO_NUM, (int)m_RegKeyboardInfo.Count);
+            rk.SetValue(REG_KEYBOARD_INFO_NUM, m_RegKeyboardInfo.Count);
 
             int count = 0;
             foreach (KeyboardInfo kbInfo in m_RegKeyboardInfo)
@@ -255,8 +255,8 @@ namespace AutoNumLock
                 RegistryKey rkeyboard = Registry.CurrentUser.CreateSubKey(REG_MAIN_KEY + REG_KEYBOARD_INFO + "\\" + count.ToString());
                 rkeyboard.SetValue(REG_KEYBOARD_DESCRIPTION, kbInfo.Description);
                 rkeyboard.SetValue(REG_KEY_DEV_ID, kbInfo.DeviceID);
-                // Written as a DWORD; GetRegKeyboardInfo casts it back through uint.
-                rkeyboard.SetValue(REG_KEY_STATUS_10KEY, (int)(uint)kbInfo.Status10Key);
+                // Written as a DWORD; GetRegKeyboardInfo casts it back to the enum.
+                rkeyboard.SetValue(REG_KEY_STATUS_10KEY, (int)kbInfo.Status10Key);
                 rkeyboard.SetValue(REG_KEY_COMMENT, kbInfo.Comment);
                 rkeyboard.Close();
                 count++;
