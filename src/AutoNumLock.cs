@@ -797,8 +797,8 @@ namespace AutoNumLock
             // with the same value send no input.
             if (System.Windows.Forms.Control.IsKeyLocked(System.Windows.Forms.Keys.NumLock) != IsOn)
             {
-                Win32.keybd_event(0x90, 0, 0, UIntPtr.Zero);
-                Win32.keybd_event(0x90, 0, 0x0002, UIntPtr.Zero);
+                Win32.keybd_event((byte)Keys.NumLock, 0, 0, UIntPtr.Zero);
+                Win32.keybd_event((byte)Keys.NumLock, 0, 0x0002, UIntPtr.Zero);
             }
         }
 
