@@ -147,23 +147,18 @@ namespace AutoNumLock
             {
                 // SetValue keeps a bool as its string form, so it is compared as text against
                 // true.ToString().
-                bool value = (rk.GetValue(REG_REFLESH_PROG_START, REFLESH_PROG_START_DEFAULT).ToString() == true.ToString());
-                checkBoxRefleshProgStart.Checked = value;
-                value = (rk.GetValue(REG_REFLESH_KEYBOARD_CONNECT, REFLESH_KEYBOARD_CONNECT_DEFAULT).ToString() == true.ToString());
-                checkBoxRefleshKeyboardConnect.Checked = value;
+                checkBoxRefleshProgStart.Checked = (rk.GetValue(REG_REFLESH_PROG_START, REFLESH_PROG_START_DEFAULT).ToString() == true.ToString());
+                checkBoxRefleshKeyboardConnect.Checked = (rk.GetValue(REG_REFLESH_KEYBOARD_CONNECT, REFLESH_KEYBOARD_CONNECT_DEFAULT).ToString() == true.ToString());
 
-                int iIntervalNo = (int)rk.GetValue(REG_REFLESH_INTERVAL, (int)REFLESH_INTERVAL_DEFAULT);
                 // Assigning SelectedIndex raises SelectedIndexChanged, which re-arms the interval
                 // timer.
-                comboBoxRefleshInterval.SelectedIndex = iIntervalNo;
+                comboBoxRefleshInterval.SelectedIndex = (int)rk.GetValue(REG_REFLESH_INTERVAL, (int)REFLESH_INTERVAL_DEFAULT);
 
-                value = (rk.GetValue(REG_STARTUP_RESIDENT, START_UP_RESIDENT_DEFAULT).ToString() == true.ToString());
-                checkBoxResidentOnStartup.Checked = value;
+                checkBoxResidentOnStartup.Checked = (rk.GetValue(REG_STARTUP_RESIDENT, START_UP_RESIDENT_DEFAULT).ToString() == true.ToString());
 
                 // This also raises SelectedIndexChanged and reruns SetNumLockState on whatever
                 // rows the list holds at this point.
-                iIntervalNo = (int)rk.GetValue(REG_NUMLOCK_CONDITION, (int)NUMLOCK_CONDITION_DEFAULT);
-                comboBoxNumLockOnCondition.SelectedIndex = iIntervalNo;
+                comboBoxNumLockOnCondition.SelectedIndex = (int)rk.GetValue(REG_NUMLOCK_CONDITION, (int)NUMLOCK_CONDITION_DEFAULT);
 
                 rk.Close();
                 bRegFlag = true;
@@ -304,8 +299,7 @@ namespace AutoNumLock
 
             // "-S" is the argument the startup shortcut passes. It starts timerStartUp, which
             // later hides or quits the form.
-            string[] cs = System.Environment.GetCommandLineArgs();
-            foreach (string arg in cs)
+            foreach (string arg in System.Environment.GetCommandLineArgs())
             {
                 if (arg == "-S")
                 {
@@ -892,8 +886,7 @@ namespace AutoNumLock
         private string CreateStartupLinkPath()
         {
             string strStartupFolder = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
-            string strFilePath = strStartupFolder + "\\" + Application.ProductName + ".lnk";
-            return strFilePath;
+            return strStartupFolder + "\\" + Application.ProductName + ".lnk";
         }
 
         private void notifyTaskTrayIcon_MouseDoubleClick(object sender, MouseEventArgs e)
